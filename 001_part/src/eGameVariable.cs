@@ -1,0 +1,14 @@
+public enum eGameVariable
+{
+	MuggersAlleyLeft,
+	CurrentSceneName,
+	TotalMoney,
+	BottleWithCivet,
+	BottleWithJasmine,
+	BottleWithAmbergris,
+	BottleWithVodka,
+	BreathSprayUses,
+	PayphoneRinging,
+	DialedNumber,
+	MadlibsQuestionNumber
+}

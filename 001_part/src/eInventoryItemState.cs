@@ -1,0 +1,6 @@
+public enum eInventoryItemState
+{
+	InScene,
+	InInventory,
+	Used
+}

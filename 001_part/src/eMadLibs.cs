@@ -1,0 +1,12 @@
+public enum eMadLibs
+{
+	LoverName,
+	LoverLocation,
+	LarryClothing,
+	LoverClothing,
+	LarryVideo,
+	LarryBody,
+	LoverObject,
+	LoverBody,
+	LoverTogether
+}

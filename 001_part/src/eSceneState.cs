@@ -1,0 +1,6 @@
+public enum eSceneState
+{
+	TransitionIn,
+	In,
+	TransitionOut
+}

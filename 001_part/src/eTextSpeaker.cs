@@ -1,0 +1,5 @@
+public enum eTextSpeaker
+{
+	Narrator,
+	Larry
+}

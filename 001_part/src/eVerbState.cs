@@ -1,0 +1,10 @@
+public enum eVerbState
+{
+	Walk,
+	Look,
+	Do,
+	Say,
+	Zipper,
+	TasteSmell,
+	InventoryItem
+}

@@ -1,0 +1,9 @@
+namespace UniShareCore
+{
+    public enum PlatformType
+    {
+        Facebook,
+        Twitter,
+        Sell,
+    }
+}
