@@ -198,6 +198,7 @@ public static class Scenes
 		exit.AddComponent<StickToEdge>();
 
 		GameObject rack = Obj("EmptyRack", null, -2, -2, 0);
+		rack.AddComponent<InteractiveObjects>();
 		rack.SetActive(false);
 		GameObject magazine = Obj("FloorMagazine", null, -2, -2, 0);
 		InteractiveObjects sceneItem = magazine.AddComponent<InteractiveObjects>();
