@@ -35,6 +35,15 @@ public class HotspotTests : GameTest
 	}
 
 	[Fact]
+	public void VoiceOnlyDialogueShowsNoSubtitles()
+	{
+		GameManager.GetInstance().SetDialogueToggle(eDialogueToggle.VoiceOnly, false);
+		Run("verb Do", "click Sign");
+		Assert.True(TextDisplay.GetInstance().IsShowing());
+		Assert.Equal(string.Empty, Shown());
+	}
+
+	[Fact]
 	public void ANewClickEndsTheRunningInteraction()
 	{
 		Run("verb Look", "click Sign", "wait 1", "verb Do", "click Sign", "wait 6");
