@@ -60,6 +60,11 @@ public class MainMenu : MonoBehaviour
 
     }
 
+    void OnDestroy()
+    {
+        SocialManager.instance.OnLogCallBack -= onLogCallBack;
+    }
+
     void Update()
     {
 

@@ -68,7 +68,7 @@ public class OptionsMenu : MonoBehaviour
         EZTransition transition = m_Panel.Transitions.list[0];
         AnimParams animation = transition.AddElement(EZAnimation.ANIM_TYPE.Translation);
         animation.easing  = EZAnimation.EASING_TYPE.Linear;
-        animation.mode    = EZAnimation.ANIM_MODE.By;
+        animation.mode    = EZAnimation.ANIM_MODE.FromTo;
         animation.vec     = offScreen;
         animation.vec2    = onScreen;
         transition.AddTransitionStartDelegate(TransitionStartDelegate);
@@ -76,7 +76,7 @@ public class OptionsMenu : MonoBehaviour
         transition = m_Panel.Transitions.list[2];
         animation = transition.AddElement( EZAnimation.ANIM_TYPE.Translation);
         animation.easing  = EZAnimation.EASING_TYPE.Linear;
-        animation.mode    = EZAnimation.ANIM_MODE.By;
+        animation.mode    = EZAnimation.ANIM_MODE.FromTo;
         animation.vec     = onScreen;
         animation.vec2    = offScreen;
         transition.AddTransitionStartDelegate(TransitionStartDelegate);

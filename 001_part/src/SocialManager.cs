@@ -83,8 +83,10 @@ public class SocialManager : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
+#if UNITY_EDITOR
 		if(Input.GetKeyDown(KeyCode.A))
 			Share("test"+Time.deltaTime.ToString("f2"));
+#endif
 	}
 	
 	public void onShareCallBack(UniShare.ResponseResult res){

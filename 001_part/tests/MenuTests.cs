@@ -70,13 +70,14 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void KeyASharesToEveryBoundPlatformUntilAllAnswer()
+	public void ShareGoesToEveryBoundPlatformUntilAllAnswerAndKeyAPostsNothing()
 	{
-		Assert.Contains("Please select at least one platform.", Run("key A"));
+		Assert.False(SocialManager.instance.Share("hello"));
 
 		SocialManager.instance.LogIn(SocialManager.Platform.Facebook);
 		SocialManager.instance.LogIn(SocialManager.Platform.Twitter);
 		Run("wait 0.1");
+		Assert.DoesNotContain("Share to", Run("key A"));
 		Assert.True(SocialManager.instance.Share("hello"));
 		Assert.True(SocialManager.instance.isSharing);
 		string shared = Run("wait 0.1");
@@ -131,10 +132,12 @@ public class MenuTests : GameTest
 	public void OptionsInAGameScenePauseAndDismissSavesPreferences()
 	{
 		Run("load Room100Street", "click OptionsButton");
+		Assert.Equal(new Vector3(0, 0, -46), Find<OptionsMenu>("OptionsMenu").transform.position);
 		Assert.True(PlayerController.GetInstance().IsPaused());
 		Assert.True(GameManager.GetInstance().IsDefaultPointerShown());
 
 		Run("slide Volume 0.25", "click Resume");
+		Assert.Equal(new Vector3(0, -30, -46), Find<OptionsMenu>("OptionsMenu").transform.position);
 		Assert.False(PlayerController.GetInstance().IsPaused());
 		Assert.False(GameManager.GetInstance().IsDefaultPointerShown());
 

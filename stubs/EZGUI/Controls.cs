@@ -125,7 +125,7 @@ public class EZAnimation
 {
 	public enum ANIM_TYPE { Translation, Scale }
 	public enum EASING_TYPE { Linear }
-	public enum ANIM_MODE { By, To }
+	public enum ANIM_MODE { By, FromTo }
 }
 
 public class AnimParams
@@ -160,7 +160,7 @@ public class EZTransition
 		m_StartDelegates += startDelegate;
 	}
 
-	// The start delegates, then the elements: a translation moves the object to vec2, a scale sizes it to vec.
+	// The start delegates, then the elements: a translation moves the object by vec (By) or to vec2 (FromTo), a scale sizes it to vec.
 	public void Start(GameObject target)
 	{
 		if (m_StartDelegates != null)
@@ -168,7 +168,7 @@ public class EZTransition
 		foreach (AnimParams element in m_Elements)
 		{
 			if (element.type == EZAnimation.ANIM_TYPE.Translation)
-				target.transform.position = element.vec2;
+				target.transform.position = element.mode == EZAnimation.ANIM_MODE.By ? target.transform.position + element.vec : element.vec2;
 			else
 				target.transform.localScale = element.vec;
 		}

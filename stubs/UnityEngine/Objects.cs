@@ -26,6 +26,8 @@ namespace UnityEngine
 		public static void Destroy(Object o)
 		{
 			GameObject go = (GameObject)o;
+			foreach (Component c in go.m_Components.ToArray())
+				Call(c, "OnDestroy");
 			go.m_Destroyed = true;
 			GameObject.s_All.Remove(go);
 			foreach (Transform child in go.transform.m_Children)
