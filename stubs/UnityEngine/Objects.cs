@@ -26,6 +26,8 @@ namespace UnityEngine
 		public static void Destroy(Object o)
 		{
 			GameObject go = (GameObject)o;
+			if (go.m_Destroyed)
+				return;
 			foreach (Component c in go.m_Components.ToArray())
 				Call(c, "OnDestroy");
 			go.m_Destroyed = true;
