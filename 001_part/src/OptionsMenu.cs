@@ -127,9 +127,7 @@ public class OptionsMenu : MonoBehaviour
         }
         m_VersionText.Text = GameManager.GetInstance().m_VersionString;
 
-        var screenRes = Screen.resolutions;
-
-        res = screenRes;
+        res = Screen.resolutions;
 
         // The current screen mode is the starting choice, so Resume changes nothing unless
         // ToggleResolution was used.
