@@ -23,7 +23,7 @@ public class OptionsMenu : MonoBehaviour
     private Resolution[] res;
     private Resolution resumeResolution;
     private bool fullscreen;
-    private int i;
+    private int resolutionStep;
     private bool resolutionClicked = false;
 
 	/// <summary>
@@ -266,33 +266,33 @@ public class OptionsMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Each resolution takes two steps of i: even i is fullscreen, odd i windowed, and k = i / 2
-    /// picks the entry. With 3 resolutions, i runs 0 to 5 and wraps to 0 after 5 (last one
-    /// windowed).
+    /// Each resolution takes two steps: an even resolutionStep is fullscreen, an odd one windowed,
+    /// and k = resolutionStep / 2 picks the entry. With 3 resolutions, resolutionStep runs 0 to 5
+    /// and wraps to 0 after 5 (last one windowed).
     /// </summary>
     void ToggleResolution()
     {
-        int k = i / 2;
-        if (i % 2 == 1)
+        int k = resolutionStep / 2;
+        if (resolutionStep % 2 == 1)
         {
-            // When k is past the end, the click only resets i and the label stays as it was; with
-            // an empty list every click does this.
+            // When k is past the end, the click only resets resolutionStep and the label stays as
+            // it was; with an empty list every click does this.
             if (k < res.Length)
             {
                 m_ResolutionToggle.Text = res[k].width + "x" + res[k].height + " Windowed";
                 fullscreen = false;
                 resumeResolution.width = res[k].width;
                 resumeResolution.height = res[k].height;
-                if (i == ((res.Length * 2) - 1))
-                    i = 0;
+                if (resolutionStep == ((res.Length * 2) - 1))
+                    resolutionStep = 0;
                 else
-                    i++;
+                    resolutionStep++;
             }
             else
-                i = 0;
+                resolutionStep = 0;
 
         }
-        else if (i % 2 == 0)
+        else if (resolutionStep % 2 == 0)
         {
             if (k < res.Length)
             {
@@ -300,13 +300,13 @@ public class OptionsMenu : MonoBehaviour
                 fullscreen = true;
                 resumeResolution.width = res[k].width;
                 resumeResolution.height = res[k].height;
-                if (i == (res.Length * 2))
-                    i = 0;
+                if (resolutionStep == (res.Length * 2))
+                    resolutionStep = 0;
                 else
-                    i++;
+                    resolutionStep++;
             }
             else
-                i = 0;
+                resolutionStep = 0;
         }
     }
 
