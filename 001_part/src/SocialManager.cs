@@ -90,7 +90,6 @@ public class SocialManager : MonoBehaviour {
 	}
 	
 	public void onShareCallBack(UniShare.ResponseResult res){
-		string showStr = string.Empty;
 		if(res.returnType == UniShare.ReturnType.Success)
 		{
 			Debug.Log(string.Format("Share to {0} success!\n",res.platformType.ToString()));
@@ -213,7 +212,7 @@ public class SocialManager : MonoBehaviour {
 	{
 		try
 		{
-			System.Net.IPHostEntry i = System.Net.Dns.GetHostEntry("www.google.com"); 
+			System.Net.Dns.GetHostEntry("www.google.com");
 			return true;
 		}
 		catch
