@@ -109,9 +109,9 @@ public class SocialManager : MonoBehaviour {
 		}
 	}
 
-	public void LogIn(Platform i)
+	public void LogIn(Platform platform)
 	{
-		switch(i)
+		switch(platform)
 		{
 		case Platform.Facebook :
 		{
@@ -126,9 +126,9 @@ public class SocialManager : MonoBehaviour {
 		}
 	}
 
-	public void LogOut(Platform i)
+	public void LogOut(Platform platform)
 	{
-		switch(i)
+		switch(platform)
 		{
 		case Platform.Facebook :
 		{
