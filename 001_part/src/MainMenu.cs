@@ -179,15 +179,15 @@ public class MainMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// p picks the platform (0 Facebook, 1 Twitter); t true shows "Connect", false resets to "On".
-    /// Other values of p are ignored.
+    /// p picks the platform (0 Facebook, 1 Twitter); success true shows "Connect", false resets to
+    /// "On". Other values of p are ignored.
     /// </summary>
-    public void onLogCallBack(int p , bool t)
+    public void onLogCallBack(int p , bool success)
     {
         switch (p)
         {
             case 0:
-                if (t)
+                if (success)
                 {
                     this.m_facebook.SetToggleState("Connect");
                     Debug.Log("WWW " + p.ToString());
@@ -199,7 +199,7 @@ public class MainMenu : MonoBehaviour
                 }
                 break;
             case 1:
-                if (t)
+                if (success)
                 {
                     this.m_twitter.SetToggleState("Connect");
                     Debug.Log("WWW " + p.ToString());
