@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class MainMenuDevSceneButton : MonoBehaviour
 {
-    public MainMenuDevSceneButton()
-    {
-
-    }
-
     void Start()
     {
         // Deactivates the whole object and its children, hiding the button unless re-enabled
