@@ -267,28 +267,22 @@ public class InteractiveObjects : MonoBehaviour
 		switch(vs)
 		{
 		case eVerbState.Walk:
-			VerbOverrideBase[] verbList1 = this.gameObject.GetComponents<VerbOverrideWalk>();
-			return HasValidOverride(verbList1);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideWalk>());
 		case eVerbState.Look:
-			VerbOverrideBase[] verbList2 = this.gameObject.GetComponents<VerbOverrideLook>();
-			return HasValidOverride(verbList2);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideLook>());
 		case eVerbState.Do:
-			VerbOverrideBase[] verbList3 = this.gameObject.GetComponents<VerbOverrideDo>();
-			return HasValidOverride(verbList3);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideDo>());
 		case eVerbState.Say:
-			VerbOverrideBase[] verbList4 = this.gameObject.GetComponents<VerbOverrideSay>();
-			return HasValidOverride(verbList4);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideSay>());
 		case eVerbState.Zipper:
-			VerbOverrideBase[] verbList5 = this.gameObject.GetComponents<VerbOverrideZipper>();
-			return HasValidOverride(verbList5);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideZipper>());
 		case eVerbState.TasteSmell:
-			VerbOverrideBase[] verbList6 = this.gameObject.GetComponents<VerbOverrideTasteSmell>();
-			return HasValidOverride(verbList6);
+			return HasValidOverride(this.gameObject.GetComponents<VerbOverrideTasteSmell>());
 		case eVerbState.InventoryItem:
-			VerbOverrideInventoryItem[] verbList7 = this.gameObject.GetComponents<VerbOverrideInventoryItem>();
-			for(int v=0; v<verbList7.Length; v++)
+			VerbOverrideInventoryItem[] verbList = this.gameObject.GetComponents<VerbOverrideInventoryItem>();
+			for(int v=0; v<verbList.Length; v++)
 			{
-				if(verbList7[v].IsValid())
+				if(verbList[v].IsValid())
 					return true;
 			}
 			return false;
